@@ -1,0 +1,26 @@
+using System;
+using System.Threading.Tasks;
+
+class Program
+{
+    static async Task Main(string[] args)
+    {
+        var openAiService = new OpenAiService();
+
+        try
+        {
+            // ReadLine returns null at end of input, and that null is passed on unchecked.
+            var userInput = Console.ReadLine();
+            var conversation = openAiService.CreateConversation();
+            conversation.AppendUserInput(userInput);
+
+            // WriteLine puts each streamed fragment on its own line.
+            await conversation.StreamResponseFromChatbotAsync((progress) => Console.WriteLine(progress));
+        }
+        catch (Exception ex)
+        {
+            // Only the message is shown, and Main still ends normally.
+            Console.WriteLine($"An error occurred: {ex.Message}");
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using OpenAI_API;
+using OpenAI_API.Chat;
+using OpenAI_API.Models;
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading.Tasks;
+using Whisper;
+
+public partial class OpenAiService
+{
+    /// <summary>
+    /// Returns the service's English translation of the recorded speech, whatever language was
+    /// spoken.
+    /// </summary>
+    public async Task<string> TranslateAudioAsync(string audioFilePath)
+    {
+        if (!File.Exists(audioFilePath))
+        {
+            throw new ArgumentException("File not found", audioFilePath);
+        }
+
+        try
+        {
+            var translation = await client.Audio.CreateTranslationAsync(audioFilePath);
+            return translation;
+        }
+        catch (Exception ex)
+        {
+            // Logs the message to the console, then rethrows so the caller still sees the original
+            // exception.
+            Console.WriteLine("Error translating audio: " + ex.Message);
+            throw;
+        }
+    }
+
+    public Conversation CreateConversation()
+    {
+        var chat = client.Chat.CreateConversation();
+        chat.Model = Model.ChatGPTTurbo0301;
+        // Invariant culture keeps the decimal point from depending on the machine's locale
+        // settings.
+        chat.RequestParameters.Temperature = double.Parse("0.6", CultureInfo.InvariantCulture);
+        return chat;
+    }
+}

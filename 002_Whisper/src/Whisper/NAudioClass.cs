@@ -1,0 +1,7 @@
+namespace Whisper {
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    internal class NAudioClass {
+    }
+}
