@@ -14,8 +14,8 @@ class Program
             var conversation = openAiService.CreateConversation();
             conversation.AppendUserInput(userInput);
 
-            // WriteLine puts each streamed fragment on its own line.
-            await conversation.StreamResponseFromChatbotAsync((progress) => Console.WriteLine(progress));
+            await conversation.StreamResponseFromChatbotAsync((progress) => Console.Write(progress));
+            Console.WriteLine();
         }
         catch (Exception ex)
         {

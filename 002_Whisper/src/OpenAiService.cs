@@ -22,7 +22,7 @@ public partial class OpenAiService
 
         try
         {
-            var translation = await client.Audio.CreateTranslationAsync(audioFilePath);
+            var translation = await client.Translations.GetTextAsync(audioFilePath);
             return translation;
         }
         catch (Exception ex)
@@ -37,7 +37,7 @@ public partial class OpenAiService
     public Conversation CreateConversation()
     {
         var chat = client.Chat.CreateConversation();
-        chat.Model = Model.ChatGPTTurbo0301;
+        chat.Model = "gpt-3.5-turbo-0301";
         // Invariant culture keeps the decimal point from depending on the machine's locale
         // settings.
         chat.RequestParameters.Temperature = double.Parse("0.6", CultureInfo.InvariantCulture);
