@@ -19,8 +19,8 @@ app.MapPost("/v1/chat/completions", (JsonObject body) =>
     }
 
     // One event a word, with the space before it.
-    var events = reply.Split(' ').Select((word, i) => new { choices = new[] { new { delta = new { content = i == 0 ? word : " " + word } } } })
-        .Select(chunk => $"data: {JsonSerializer.Serialize(chunk)}\n\n");
+    var events = reply.Split(' ').Select((word, i) => i == 0 ? word : " " + word)
+        .Select(word => $"data: {JsonSerializer.Serialize(new { choices = new[] { new { delta = new { content = word } } } })}\n\n");
     return Results.Text(string.Concat(events) + "data: [DONE]\n\n", "text/event-stream");
 });
 
@@ -35,7 +35,8 @@ async Task<string> Hear(HttpRequest request)
     var start = new ProcessStartInfo("pocketsphinx_continuous", ["-infile", path, "-logfn", "/dev/null"]);
     start.RedirectStandardOutput = true;
     // Each utterance comes on a line of its own.
-    var heard = await Process.Start(start).StandardOutput.ReadToEndAsync();
+    using var process = Process.Start(start);
+    var heard = await process.StandardOutput.ReadToEndAsync();
     File.Delete(path);
     return string.Join(' ', heard.Split('\n', StringSplitOptions.RemoveEmptyEntries));
 }
