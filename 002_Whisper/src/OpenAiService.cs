@@ -2,7 +2,6 @@ using OpenAI_API;
 using OpenAI_API.Chat;
 using OpenAI_API.Models;
 using System;
-using System.Globalization;
 using System.IO;
 using System.Threading.Tasks;
 using Whisper;
@@ -38,9 +37,7 @@ public partial class OpenAiService
     {
         var chat = client.Chat.CreateConversation();
         chat.Model = "gpt-3.5-turbo-0301";
-        // Invariant culture keeps the decimal point from depending on the machine's locale
-        // settings.
-        chat.RequestParameters.Temperature = double.Parse("0.6", CultureInfo.InvariantCulture);
+        chat.RequestParameters.Temperature = 0.6;
         return chat;
     }
 }
