@@ -14,8 +14,7 @@ public class OpenAiService
     public async Task<string> TranslateAudioAsync(string audioFilePath)
     {
         // Returns the transcribed text of the file at the given path.
-        var result = await CreateClient().Transcriptions.GetTextAsync(audioFilePath);
-        return result;
+        return await CreateClient().Transcriptions.GetTextAsync(audioFilePath);
     }
 
     private static OpenAIAPI CreateClient()

@@ -21,8 +21,7 @@ public partial class OpenAiService
 
         try
         {
-            var translation = await client.Translations.GetTextAsync(audioFilePath);
-            return translation;
+            return await client.Translations.GetTextAsync(audioFilePath);
         }
         catch (Exception ex)
         {
